@@ -150,7 +150,7 @@ namespace NeXtop
             arrayList.Add("HtTp:");
             arrayList.Add("hTtP:");
             arrayList.Add("HTTP:");
-            if (arrayList.Contains(Strings.Left(TextBox1.Text, 5)))
+            if (arrayList.Contains(Strings.Left(TextBox1.Text, 5)) || StringType.StrCmp(Strings.Left(TextBox1.Text, 6), "https:", true) == 0)
                 MessageBox.Show("Please remove http: from address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
             else
             {

@@ -70,14 +70,16 @@ public class Form1Tests
         }
     }
 
-    [Fact]
-    public void AnAddressWithHttpIsRefused()
+    [Theory]
+    [InlineData("HTtP://example.org")]
+    [InlineData("hTTpS://example.org")]
+    public void AnAddressWithHttpIsRefused(string address)
     {
         using (var form = Open())
+        using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
         {
-            Find(form, "TextBox1").Text = "HTtP://example.org";
+            Find(form, "TextBox1").Text = address;
             string title = null, message = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form open in Application.OpenForms)
