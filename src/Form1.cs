@@ -129,6 +129,7 @@ namespace NeXtop
         {
             Form1 form1 = new Form1();
             this.SetBounds(IntegerType.FromString(Interaction.GetSetting("NeXtop", "Geometry", "Left", "0")), IntegerType.FromString(Interaction.GetSetting("NeXtop", "Geometry", "Top", "0")), form1.Width, form1.Height);
+            form1.Dispose();
         }
 
         public void VisitLink()
