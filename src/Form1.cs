@@ -134,24 +134,24 @@ namespace NeXtop
 
         public void VisitLink()
         {
-            ArrayList arrayList = new ArrayList();
-            arrayList.Add("http:");
-            arrayList.Add("Http:");
-            arrayList.Add("hTtp:");
-            arrayList.Add("htTp:");
-            arrayList.Add("httP:");
-            arrayList.Add("HTtp:");
-            arrayList.Add("hTTp:");
-            arrayList.Add("htTP:");
-            arrayList.Add("HTTp:");
-            arrayList.Add("hTTP:");
-            arrayList.Add("HtTP:");
-            arrayList.Add("HTtP:");
-            arrayList.Add("HttP:");
-            arrayList.Add("HtTp:");
-            arrayList.Add("hTtP:");
-            arrayList.Add("HTTP:");
-            if (arrayList.Contains(Strings.Left(TextBox1.Text, 5)) || StringType.StrCmp(Strings.Left(TextBox1.Text, 6), "https:", true) == 0)
+            ArrayList httpPrefixes = new ArrayList();
+            httpPrefixes.Add("http:");
+            httpPrefixes.Add("Http:");
+            httpPrefixes.Add("hTtp:");
+            httpPrefixes.Add("htTp:");
+            httpPrefixes.Add("httP:");
+            httpPrefixes.Add("HTtp:");
+            httpPrefixes.Add("hTTp:");
+            httpPrefixes.Add("htTP:");
+            httpPrefixes.Add("HTTp:");
+            httpPrefixes.Add("hTTP:");
+            httpPrefixes.Add("HtTP:");
+            httpPrefixes.Add("HTtP:");
+            httpPrefixes.Add("HttP:");
+            httpPrefixes.Add("HtTp:");
+            httpPrefixes.Add("hTtP:");
+            httpPrefixes.Add("HTTP:");
+            if (httpPrefixes.Contains(Strings.Left(TextBox1.Text, 5)) || StringType.StrCmp(Strings.Left(TextBox1.Text, 6), "https:", true) == 0)
                 MessageBox.Show("Please remove http: from address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
             else
             {
